@@ -15,7 +15,7 @@ namespace Adman
         public static Dictionary<string, string> ExtensionsToDict(XmlNodeList list, string k)
         {
             Dictionary<string, string> dict = new Dictionary<string, string>();
-            for(int i = 0; i < list.Count - 1; i++)
+            for(int i = 0; i < list.Count; i++)
             {
                 XmlNode node = list.Item(i);
                 string key = node.Attributes[k].Value;
