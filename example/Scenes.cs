@@ -117,9 +117,13 @@ public static class Scenes
 		Btn ("location1", main, () => mc.SelectLocation (0));
 		GameObject location2 = Btn ("location2", main, () => mc.SelectLocation (1));
 		mc.costObj = covers [location2] = Label ("locationCost", main, "1000");
-		Btn ("buyLocation", mc.costObj, mc.BuyNewLocation);
+		// BuyNewLocation leaves saving the money to Save, and the shop leaves checking the coils to
+		// CheckCoils: the buttons run both.
+		GameObject buyLocation = Btn ("buyLocation", mc.costObj, mc.BuyNewLocation);
+		buyLocation.GetComponent<Button> ().onClick.AddListener (mc.Save);
 		GameObject missions = Btn ("missions", main, mc.OpenWindowMissions);
 		GameObject shopButton = Btn ("shop", main, mc.OpenWindowShop);
+		shopButton.GetComponent<Button> ().onClick.AddListener (mc.CheckCoils);
 		missions.transform.position = new Vector3 (-3, -2);
 		shopButton.transform.position = new Vector3 (3, -2);
 		GameObject reward = Btn ("reward", main, null);

@@ -44,6 +44,55 @@ public class AdsTests : PlayTest
 	}
 
 	[Fact]
+	public void MenuStartsTheAdSdkOneAudienceAndTheCrosspromo ()
+	{
+		Player.Start ();
+		Assert.Contains ("Heyzap started for", log.ToString ());
+		Assert.DoesNotContain ("test suite", log.ToString ());
+		Assert.Contains ("OneAudienceUnityManager.init(Your-App-KEY)", log.ToString ());
+		Assert.DoesNotContain ("crosspromo: show", log.ToString ());
+		Play ("wait 1");
+		Assert.Contains ("interstitial crosspromo: show", log.ToString ());
+		Assert.False (Shown ("GBNHZCrosspromoShow"));
+
+		new GameObject ("GBNHZinit").AddComponent<GBNHZinit> ().testAds = true;
+		Play ("wait 0.1");
+		Assert.Contains ("mediation test suite shown", log.ToString ());
+	}
+
+	// Notes the time scale and volume when the ad reports that it closes.
+	class Spy : StringWriter
+	{
+		public string whileShown;
+
+		public override void WriteLine (string value)
+		{
+			if (value.EndsWith (": hide")) {
+				whileShown = Time.timeScale + "/" + AudioListener.volume;
+			}
+			base.WriteLine (value);
+		}
+	}
+
+	[Fact]
+	public void InterstitialPausesAndMutesWhileItShows ()
+	{
+		PlayerPrefs.SetInt ("tutor", 1);
+		Player.Start ();
+		Play ("location1");
+		Spy spy = new Spy ();
+		System.Console.SetOut (spy);
+		GBNHZshow.Instance.ShowNow ();
+		Assert.Equal ("0/0", spy.whileShown);
+		Assert.Equal ((1f, 1f), (Time.timeScale, AudioListener.volume));
+
+		Play ("pause");
+		GBNHZshow.Instance.ShowNow ();
+		Assert.Equal ("0/0", spy.whileShown);
+		Assert.Equal ((0f, 1f), (Time.timeScale, AudioListener.volume));
+	}
+
+	[Fact]
 	public void UserIdFallsBackToTheDeviceId ()
 	{
 		Assert.Equal (SystemInfo.deviceUniqueIdentifier, UserIdResolver.resolve ().AsId ());
