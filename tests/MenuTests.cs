@@ -119,6 +119,7 @@ public class MenuTests : PlayTest
 		Assert.Equal (2, PlayerPrefs.GetInt ("FloatCurrent", 0));
 		Play ("float1");
 		Assert.Equal (1, PlayerPrefs.GetInt ("FloatCurrent", 0));
+		Assert.Equal (1, PlayerPrefs.GetInt ("adsCounter", 0));
 		Assert.False (Shown ("floatMark2"));
 		Play ("float2", "back", "location1", "cast", "cast", "wait 2");
 		Assert.Equal ("float2", GameObject.Find ("float").GetComponent<SpriteRenderer> ().sprite.name);
