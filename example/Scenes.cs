@@ -173,6 +173,7 @@ public static class Scenes
 		BuyCoil coil = Add<BuyCoil> ("coil", shop);
 		coil.cost = 100;
 		coil.menuCntrl = mc;
+		Label ("coilPrice", shop, "100");
 		coil.gameObject.AddComponent<Button> ().onClick.AddListener (() => coil.ButtonBuyCoil (1));
 		mc.coils = new[] { coil.gameObject };
 
