@@ -587,14 +587,11 @@ namespace UnityEngine
 		public static float volume = 1f;
 	}
 
-	// No animation here: the state asked for is kept.
+	// No animation here: playing a state shows nothing.
 	public class Animator : Component
 	{
-		public string state;
-
 		public void Play (string stateName)
 		{
-			state = stateName;
 		}
 	}
 
