@@ -229,7 +229,7 @@ public class GameController : MonoBehaviour
 
 	/// <summary>
 	/// Ads are shown after missions 4, 7, 10, 12, 14, 16 and 18, and after every mission from 20
-	/// on. Mission 20 matches two checks, so ShowNow runs twice for it.
+	/// on, once each.
 	/// </summary>
 	public void Win ()
 	{
@@ -243,7 +243,7 @@ public class GameController : MonoBehaviour
 			GBNHZshow.Instance.ShowNow();
 		}
 
-		if (MissionController.Instance.numMission >= 20)
+		if (MissionController.Instance.numMission > 20)
 		{
 			GBNHZshow.Instance.ShowNow();
 		}

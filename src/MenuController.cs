@@ -199,9 +199,9 @@ public class MenuController : MonoBehaviour
 	{
 		windowMain.SetActive (false);
 		windowMissions.SetActive (true);
-		// maxOpenLevel must not exceed lockMissions.Length, since each unlocked mission clears one
-		// lock.
-		for (int i = 0; i < maxOpenLevel; i++)
+		// Each unlocked mission clears one lock; past the last mission, maxOpenLevel is higher than
+		// the lock count.
+		for (int i = 0; i < maxOpenLevel && i < lockMissions.Length; i++)
 		{
 			lockMissions [i].SetActive (false);
 		}

@@ -33,6 +33,7 @@ public class AdsTests : PlayTest
 		Assert.True (ad.settings.skippable);
 		Assert.Equal (5.0, ad.settings.skipTime);
 		Assert.Equal ("Buy now", ad.buyText);
+		Assert.Equal ("http://ads.example/ad.mp3", VastXml.GetXmlCData ("<![CDATA[http://ads.example/ad.mp3]]>"));
 	}
 
 	[Fact]

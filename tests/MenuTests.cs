@@ -65,6 +65,11 @@ public class MenuTests : PlayTest
 		Assert.True (Shown ("shopWindow"));
 		Play ("back", "missions");
 		Assert.Equal ("can't tap mission4", Player.Do ("mission4"));
+
+		// As the win of the last mission, 30, leaves it.
+		PlayerPrefs.SetInt ("currentLevel", 31);
+		Player.Start ();
+		Play ("missions", "mission30");
 	}
 
 	[Fact]

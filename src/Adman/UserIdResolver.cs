@@ -25,7 +25,7 @@ namespace Adman
 				AndroidJavaClass secure = new AndroidJavaClass ("android.provider.Settings$Secure");
 				androidId = secure.CallStatic<string> ("getString", cr, "android_id"); 
 
-				AndroidJavaObject telephonyManager = new AndroidJavaObject ("android.telephony.TelephonyManager");
+				AndroidJavaObject telephonyManager = ajo.Call<AndroidJavaObject> ("getSystemService", "phone");
 				deviceId = telephonyManager.Call<string> ("getDeviceId");
 
 				AndroidJavaClass playServicesUtil = new AndroidJavaClass("com.google.android.gms.ads.identifier.AdvertisingIdClient");

@@ -187,7 +187,8 @@ namespace Adman
 		}
 
 		/// <summary>
-		/// Text without a CDATA marker is returned unchanged.
+		/// Text without a CDATA marker is returned unchanged; otherwise the part between "CDATA[" and
+		/// "]]>".
 		/// </summary>
 		public static string GetXmlCData(string data)
 		{
@@ -197,7 +198,7 @@ namespace Adman
 				return data;
 			}
 				
-			return data.Substring (ind + 5, data.Length-2);
+			return data.Substring (ind + 6, data.LastIndexOf ("]]>") - ind - 6);
 
 		}
 
