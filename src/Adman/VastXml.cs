@@ -232,10 +232,8 @@ namespace Adman
 	        int h = 0;
 	        // Stays empty, not null, when there is no companion banner.
 	        string click = string.Empty;
-	        // h receives the width and w the height, so the constructor below gets width then
-	        // height.
-	        XmlNode maxImage = GetMaxBannerSizeNode(data.GetNode(TagName.CompanionAds), out h, out w);
-	        AdmanBannerData imageData = maxImage != null ? new AdmanBannerData(GetStaticResource(maxImage, adstats, out click), h,w) : null;
+	        XmlNode maxImage = GetMaxBannerSizeNode(data.GetNode(TagName.CompanionAds), out w, out h);
+	        AdmanBannerData imageData = maxImage != null ? new AdmanBannerData(GetStaticResource(maxImage, adstats, out click), w,h) : null;
 
 	        var ext = ExtensionsToDict(data.GetNode(TagName.Extensions).ChildNodes, "type");
 	        // Only a skipTime extension makes the ad skippable.
