@@ -8,7 +8,7 @@ public class OneAudienceStart : MonoBehaviour
 	{
 		// The scene needs a GameObject named OneAudience carrying OneAudienceUnity, or this
 		// throws.
-		OneAudienceUnity unit = (OneAudienceUnity)GameObject.Find("OneAudience").GetComponent<OneAudienceUnity>();
+		OneAudienceUnity unit = GameObject.Find("OneAudience").GetComponent<OneAudienceUnity>();
 		unit.init(appKey);
 	}
 }
