@@ -79,7 +79,7 @@ public class GameController : MonoBehaviour
 
 	public int randomSizeFish;
 
-	public int a;
+	public int minRandomSizeFish;
 
 
 	public Image FishImage;
@@ -167,7 +167,7 @@ public class GameController : MonoBehaviour
 		numMission = PlayerPrefs.GetInt ("currentLevel", 1);
 		countFish = PlayerPrefs.GetInt ("countFish", 0);
 
-		a = 1;
+		minRandomSizeFish = 1;
 
 		numFloat = PlayerPrefs.GetInt ("FloatCurrent", 1);
 
@@ -277,7 +277,7 @@ public class GameController : MonoBehaviour
 
 			// Each of the five zone positions owns a slice of the bar fill. Stopping inside the
 			// active slice raises the roll's floor to 20 × (rod type + 1), for example 60 with rod
-			// type 2. Note that a stays raised for any later taps in this scene.
+			// type 2. Note that minRandomSizeFish stays raised for any later taps in this scene.
 			if ((randomTransform == 0 && (fishSizeAmount >= 0.000f) && (fishSizeAmount <= 0.150f)) ||
 				(randomTransform == 1 && (fishSizeAmount >= 0.207f) && (fishSizeAmount <= 0.416f)) ||
 				(randomTransform == 2 && (fishSizeAmount >= 0.507f) && (fishSizeAmount <= 0.655f)) ||
@@ -286,13 +286,13 @@ public class GameController : MonoBehaviour
 			{
 				textBigSizeFish.SetActive (true);
 
-				a = 20*(numberRod + 1);
+				minRandomSizeFish = 20*(numberRod + 1);
 			}
 
 
-			// Roll from a to 99: below 85 gives a small fish, 85–95 medium, 96–99 large. With a =
-			// 80, the chance of a fish above small is 15 out of 20.
-			randomSizeFish = UnityEngine.Random.Range (a, 100);
+			// Roll from minRandomSizeFish to 99: below 85 gives a small fish, 85–95 medium, 96–99
+			// large. With a floor of 80, the chance of a fish above small is 15 out of 20.
+			randomSizeFish = UnityEngine.Random.Range (minRandomSizeFish, 100);
 			Debug.Log (randomSizeFish);
 
 

@@ -220,7 +220,7 @@ public class GameTests : PlayTest
 		WaitFor (() => System.Math.Abs (gc.fishSizeAmount - target) < 0.006f, 200);
 		Play ("cast");
 		Assert.Equal (inZone, Shown ("bigFish"));
-		Assert.Equal (floor, gc.a);
+		Assert.Equal (floor, gc.minRandomSizeFish);
 		Assert.InRange (gc.randomSizeFish, floor, 99);
 	}
 }
