@@ -6,7 +6,7 @@ public class ShowHide : MonoBehaviour
 	public GameObject btn1;
 	public GameObject btn2;
 
-	private bool b;
+	private bool isMenuActive;
 	private int i;
 
 	/// <summary>
@@ -16,14 +16,14 @@ public class ShowHide : MonoBehaviour
 	void Update ()
 	{
 
-		b = false;
+		isMenuActive = false;
 		foreach (GameObject x in menu) {
 			if (x.activeSelf == true) {
-				b = true;
+				isMenuActive = true;
 			}
 		}
 
-		if (b == true) {
+		if (isMenuActive == true) {
 		
 			if (btn1.activeSelf != true) {
 				btn1.SetActive (true);
